@@ -6,7 +6,7 @@ using static Levels;
 
 BuildMenu().SendMessage("OnMouseDown");
 WriteLine($"Click: {GetActiveScene().name}");
-(Transform player, Transform camera, GameObject platform, Rigidbody2D body) = BuildLevel1();
+var (player, camera, platform, body) = BuildLevel1();
 Input.axes["Horizontal"] = -1;
 Frames(2);
 WriteLine($"Run: velocity x {body.velocity.x}, scale x {player.localScale.x}");

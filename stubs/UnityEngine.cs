@@ -115,8 +115,8 @@ public static class Physics2D
 {
     public static Collider2D OverlapCircle(Vector2 point, float radius, LayerMask layerMask) => SceneManager.objects
         .Select(o => o.GetComponent<Collider2D>()).FirstOrDefault(c => c && (layerMask.value & 1 << c.gameObject.layer) != 0
-            && Math.Abs(point.x - c.transform.position.x) <= c.bounds.extents.x + radius
-            && Math.Abs(point.y - c.transform.position.y) <= c.bounds.extents.y + radius);
+            && float.Hypot(Math.Max(Math.Abs(point.x - c.transform.position.x) - c.bounds.extents.x, 0),
+                Math.Max(Math.Abs(point.y - c.transform.position.y) - c.bounds.extents.y, 0)) <= radius);
 }
 
 public static class Mathf
