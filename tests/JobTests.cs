@@ -62,6 +62,7 @@ public class JobTests
     [Fact]
     public void Scroll()
     {
+        Frames(1);
         Frames(1, "Jump");
         Assert.Equal(3 + 5 * Time.deltaTime, camera.position.y);
     }
