@@ -1,4 +1,4 @@
-// A plain stand-in for Unity's scene manager.
+// Stand-in for Unity's scene manager.
 
 namespace UnityEngine.SceneManagement;
 

@@ -9,10 +9,7 @@ public class JobTests
     private readonly GameObject platform;
     private readonly Rigidbody2D body;
 
-    public JobTests()
-    {
-        (player, camera, platform, body) = BuildLevel1();
-    }
+    public JobTests() => (player, camera, platform, body) = BuildLevel1();
 
     [Fact]
     public void Menu()
@@ -63,8 +60,9 @@ public class JobTests
     public void Scroll()
     {
         Frames(1);
+        player.position = new(9, 0.5f, 0);
         Frames(1, "Jump");
-        Assert.Equal(3 + 5 * Time.deltaTime, camera.position.y);
+        Assert.Equal((3 + 5 * Time.deltaTime, 5), (camera.position.y, player.position.x));
     }
 
     [Fact]
