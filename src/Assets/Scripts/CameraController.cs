@@ -21,7 +21,7 @@ public class CameraController : MonoBehaviour
         if (hasPlayerJumped)
         {
             MoveCameraVertically();
-            CheckGameOver();
+            CheckFinishLine();
             CheckHorizontalBoundaries();
         }
     }
@@ -31,7 +31,7 @@ public class CameraController : MonoBehaviour
         transform.Translate(Vector3.up * cameraSpeed * Time.deltaTime);
     }
 
-    private void CheckGameOver()
+    private void CheckFinishLine()
     {
         if (player.position.y > finishLine.position.y)
         {
