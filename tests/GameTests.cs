@@ -3,13 +3,13 @@ using static UnityEngine.SceneManagement.SceneManager;
 using Xunit;
 using static Levels;
 
-public class JobTests
+public class GameTests
 {
     private readonly Transform player, camera;
     private readonly GameObject platform;
     private readonly Rigidbody2D body;
 
-    public JobTests() => (player, camera, platform, body) = BuildLevel1();
+    public GameTests() => (player, camera, platform, body) = BuildLevel1();
 
     [Fact]
     public void Menu()
